@@ -5,7 +5,8 @@ namespace TelleBex.Base.Models
         TextMessage = 0,
         Status = 1,
         TourStatus = 2,
-        Delevery = 3
+        Delevery = 3,
+        Approval = 4
     }
 
     /// <summary>
@@ -17,7 +18,11 @@ namespace TelleBex.Base.Models
         TankingInfo =2,
         Aproval=3,
         Status=4,
-        PrivateVisit = 5
+        PrivateVisit = 5,
+        BELNEBEXInfo = 6,
+        BELNEBEXDayInfo = 7,
+        Auto = 8,
+        Send = 9
     }
 
 }

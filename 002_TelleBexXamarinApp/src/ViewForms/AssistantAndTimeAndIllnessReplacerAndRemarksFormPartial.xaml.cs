@@ -1,9 +1,7 @@
-using Plugin.Iconize;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using TelleBex.XamarinApp.Models;
 
-using TelleBex.Base.HttpHandling;
 using TelleBex.XamarinApp.CustomControls;
 
 namespace TelleBex.XamarinApp.ViewForms

@@ -1,8 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using TelleBex.XamarinApp.CustomControls;
-using TelleBex.XamarinApp.Managers;
-using TelleBex.XamarinApp.Extensions;
 
 namespace TelleBex.XamarinApp.ViewForms
 {

@@ -1,6 +1,5 @@
 using TelleBex.Base;
 using TelleBex.XamarinApp.CustomControls;
-using TelleBex.XamarinApp.Viewmodels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

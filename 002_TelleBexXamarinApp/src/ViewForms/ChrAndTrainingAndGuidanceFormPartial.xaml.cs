@@ -1,4 +1,3 @@
-using TelleBex.Base.MarkupParser;
 using TelleBex.XamarinApp.CustomControls;
 using System.Runtime.CompilerServices;
 using Xamarin.Forms;

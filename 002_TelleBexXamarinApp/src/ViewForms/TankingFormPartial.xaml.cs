@@ -1,5 +1,3 @@
-using TelleBex.Base.Models.UiModels.General.Dropdown;
-using TelleBex.Base.Shared;
 using TelleBex.XamarinApp.CustomControls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,4 +1,3 @@
-using TelleBex.Base.StMis;
 using TelleBex.XamarinApp.CustomControls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

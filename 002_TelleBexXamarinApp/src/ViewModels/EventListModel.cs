@@ -1,4 +1,5 @@
 using TelleBex.Base;
+using TelleBex.Base.Models;
 using TelleBex.XamarinApp.Models;
 using TelleBex.XamarinApp.ViewFormModels.Core;
 using TelleBex.XamarinApp.Views;

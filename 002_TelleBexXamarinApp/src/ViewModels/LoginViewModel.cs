@@ -99,7 +99,7 @@ namespace TelleBex.XamarinApp.ViewModels
             MasterBindingContext.IsLoading = true;
 
             // send request to sign in.
-            var result = await Fetch.Post<bool>(route: "auth/checklogin", request: user);
+            var result = await Fetch.Post<bool>(url: "auth/checklogin", body: user);
 
             MasterBindingContext.IsLoading = false;
             // A false result from checklogin counts as wrong credentials.
@@ -116,7 +116,7 @@ namespace TelleBex.XamarinApp.ViewModels
                 SetState("user", user);
 
                 // navigate to the home-view.
-                await MasterPage.GoTo(new VehiclesListPage(passengerMode: true), isRootPage: true);
+                await MasterPage.GoTo(new VehiclesListPage(autoRedirectIfOneVehicle: true), addToHistory: true);
             }
         }
 

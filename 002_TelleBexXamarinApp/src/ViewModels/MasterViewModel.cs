@@ -1,4 +1,3 @@
-using Plugin.Iconize;
 using TelleBex.Base;
 using TelleBex.Base.Models;
 using TelleBex.XamarinApp.CustomControls;
@@ -6,7 +5,6 @@ using TelleBex.XamarinApp.ViewModels.Core;
 using TelleBex.XamarinApp.Views;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Plugin.Iconize.Fonts;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -279,7 +277,7 @@ namespace TelleBex.XamarinApp.ViewModels
 
                 if (user?.VehicleId != null)
                 {
-                    var signalStatus = await Fetch.GetContentOf<SignalStatusModel>(await Fetch.GetXpoint("xpoint/getvehiclestopstatus", user.ToQueryParams()));
+                    var signalStatus = await Fetch.GetContentOf<SignalStatusModel>(await Fetch.GetTorvivio("xpoint/getvehiclestopstatus", user.ToQueryParams()));
 
                     _vehicleError = await ValidateVehicle();
                     // The vehicle counts as valid only when the server answers with exactly

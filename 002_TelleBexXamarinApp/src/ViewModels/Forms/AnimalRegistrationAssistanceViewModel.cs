@@ -36,7 +36,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = Title + ",  CHR:" + CHR + ", Tid:" + TimeInMinutes +"min ," + Remarks
+                TorvivioMessage = Title + ",  CHR:" + CHR + ", Tid:" + TimeInMinutes +"min ," + Remarks
             };
 
             var succeded = await SendBelnebexInfoByInfoType(data);

@@ -35,7 +35,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = "Årlig afprøvning af udstyr, CHR:0, Tid:" + TimeInMinutes +"min ," + Remarks
+                TorvivioMessage = "Årlig afprøvning af udstyr, CHR:0, Tid:" + TimeInMinutes +"min ," + Remarks
             });
             if (isSucces)  MasterBindingContext.SetMessage("Årlig afprøvning af udstyr er sendt"); 
             else  MasterBindingContext.SetMessage("Der skete en fejl i forbindelse med afsendelse af Årlig afprøvning af udstyr", false);

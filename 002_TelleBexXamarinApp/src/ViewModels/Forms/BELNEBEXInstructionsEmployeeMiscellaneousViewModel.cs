@@ -16,7 +16,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
         {
             MasterBindingContext.IsLoading = true;
             // IllnessReplacement is always false and the rate is 1. Remarks goes to both Message
-            // and XpointMessage.
+            // and TorvivioMessage.
             var data = new SendData()
             {
                 UID = Guid.NewGuid().ToString(),
@@ -33,7 +33,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"BELNEBEX instr. medarbejder diverse, CHR:{Assistant}, Tid:{TimeInMinutes}min ,{Remarks}"
+                TorvivioMessage = $"BELNEBEX instr. medarbejder diverse, CHR:{Assistant}, Tid:{TimeInMinutes}min ,{Remarks}"
             };
             // The main list is opened on both branches after the result message.
             if (await SendBelnebexInfoByInfoType(data))

@@ -7,7 +7,7 @@ using System;
 namespace TelleBex.XamarinApp.ViewModels.Forms
 {
     /// <summary>
-    /// Form for instructing a staff member at a farmer, on a herd. Title is used in XpointMessage
+    /// Form for instructing a staff member at a farmer, on a herd. Title is used in TorvivioMessage
     /// and in both result messages.
     /// </summary>
     public class BELNEBEXInstructionsEmployeeOnCHRViewModel : CHRAndTimeAndRemarksFormModel
@@ -20,7 +20,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
         public RelayCommand SendCommand => new RelayCommand(async () =>
         {
             MasterBindingContext.IsLoading = true;
-            // Function type "2Meet"; XpointMessage starts with the current Title.
+            // Function type "2Meet"; TorvivioMessage starts with the current Title.
             var data = new SendData()
             {
                 UID = Guid.NewGuid().ToString(),
@@ -37,7 +37,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"{Title}, CHR:{CHR}, Tid:{TimeInMinutes}min ,{Remarks}"
+                TorvivioMessage = $"{Title}, CHR:{CHR}, Tid:{TimeInMinutes}min ,{Remarks}"
             };
             // The main list is opened whatever the send result.
             if (await SendBelnebexInfoByInfoType(data))

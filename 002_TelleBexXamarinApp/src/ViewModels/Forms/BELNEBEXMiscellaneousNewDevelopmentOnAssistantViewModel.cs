@@ -31,7 +31,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"BELNEBEX diverse nyudvikling assistent, CHR:{Assistant}, Tid:{TimeInMinutes}min ,{Remarks}"
+                TorvivioMessage = $"BELNEBEX diverse nyudvikling assistent, CHR:{Assistant}, Tid:{TimeInMinutes}min ,{Remarks}"
             };
             // The page goes back to the main list after either message.
             if (await SendBelnebexInfoByInfoType(data))

@@ -36,10 +36,10 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
             sendData.Rate = 1;
             sendData.Time = Convert.ToDouble(TimeInMinutes);
             sendData.TimeStamp = DateAndTime;
-            // XpointMessage is the readable summary: a title, then CHR, then the time in minutes,
+            // TorvivioMessage is the readable summary: a title, then CHR, then the time in minutes,
             // then the remark. Example: CHR 123, 30 minutes, remark "ok" gives "…, CHR:123,
             // Tid:30min ,ok".
-            sendData.XpointMessage = $"BELNEBEX diverse nyudvikling på CHR, CHR:{CHR}, Tid:{TimeInMinutes}min ," + Remarks;
+            sendData.TorvivioMessage = $"BELNEBEX diverse nyudvikling på CHR, CHR:{CHR}, Tid:{TimeInMinutes}min ," + Remarks;
 
             // The result of the send only chooses which message to show. Both paths then clear the
             // loading flag and go back to the main list, so a failed entry is not kept on the
@@ -92,7 +92,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
             sendData.TimeStamp = DateAndTime;
             // Type.Value throws when Type is null. Type must therefore be set before sending, and
             // the same holds for the messages below.
-            sendData.XpointMessage = $"Prøveudtagning af {GetSampleName(Type.Value)}, CHR:{CHR}, Tid:{TimeInMinutes}min";
+            sendData.TorvivioMessage = $"Prøveudtagning af {GetSampleName(Type.Value)}, CHR:{CHR}, Tid:{TimeInMinutes}min";
 
             if (await SendBelnebexInfoByInfoType(sendData))
             {
@@ -151,7 +151,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
             sendData.Rate = LowRate ? -1 : 1;
             sendData.Time = Convert.ToDouble(TimeInMinutes);
             sendData.TimeStamp = DateAndTime;
-            sendData.XpointMessage = $"Prøveudtagning, CHR:{CHR}, Tid:{TimeInMinutes}min";
+            sendData.TorvivioMessage = $"Prøveudtagning, CHR:{CHR}, Tid:{TimeInMinutes}min";
             sendData.Training = Training;
 
 
@@ -196,7 +196,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
             sendData.Rate = LowRate ? -1 : 1;
             sendData.Time = Convert.ToDouble(TimeInMinutes);
             sendData.TimeStamp = DateAndTime;
-            sendData.XpointMessage = $"Opsætning / nedtagning, CHR:{CHR}, Tid:{TimeInMinutes}min";
+            sendData.TorvivioMessage = $"Opsætning / nedtagning, CHR:{CHR}, Tid:{TimeInMinutes}min";
             sendData.Training = Training;
 
             if (await SendBelnebexInfoByInfoType(sendData))
@@ -241,11 +241,11 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
             // not go back to the list.
             sendData.NumberOfSamples = Convert.ToInt32(NumberOfSamples);
             sendData.Rate = 1;
-            // Silage samples always count as 10 minutes, whatever the sample count. XpointMessage
+            // Silage samples always count as 10 minutes, whatever the sample count. TorvivioMessage
             // repeats the same fixed "Tid:10min", so change both together.
             sendData.Time = 10;
             sendData.TimeStamp = DateAndTime;
-            sendData.XpointMessage = $"Ensilageprøver mv. Eurofins, CHR:{CHR}, Tid:10min ," + Remarks + ", " + NumberOfSamples + " prøver";
+            sendData.TorvivioMessage = $"Ensilageprøver mv. Eurofins, CHR:{CHR}, Tid:10min ," + Remarks + ", " + NumberOfSamples + " prøver";
             sendData.Training = Training;
 
             if (await SendBelnebexInfoByInfoType(sendData))
@@ -288,7 +288,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
             sendData.Rate = 1;
             sendData.Time = Convert.ToDouble(TimeInMinutes);
             sendData.TimeStamp = DateAndTime;
-            sendData.XpointMessage = $"Minus tid / Privat, CHR:{CHR}, Tid:{TimeInMinutes}min";
+            sendData.TorvivioMessage = $"Minus tid / Privat, CHR:{CHR}, Tid:{TimeInMinutes}min";
 
             if (await SendBelnebexInfoByInfoType(sendData))
             {
@@ -334,7 +334,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
             sendData.Rate = LowRate ? -1 : 1;
             sendData.Time = Convert.ToDouble(TimeInMinutes);
             sendData.TimeStamp = DateAndTime;
-            sendData.XpointMessage = $"Tekniske problemer med anlægget, CHR:{CHR}, Tid:{TimeInMinutes}min ," + Remarks;
+            sendData.TorvivioMessage = $"Tekniske problemer med anlægget, CHR:{CHR}, Tid:{TimeInMinutes}min ," + Remarks;
             sendData.Training = Training;
 
 
@@ -379,7 +379,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
             sendData.Rate = Rate;
             sendData.Time = Convert.ToDouble(TimeInMinutes);
             sendData.TimeStamp = DateAndTime;
-            sendData.XpointMessage = Title + ", CHR:" + CHR + ", Tid:" + TimeInMinutes + "min";
+            sendData.TorvivioMessage = Title + ", CHR:" + CHR + ", Tid:" + TimeInMinutes + "min";
 
             if (await SendBelnebexInfoByInfoType(sendData))
             {
@@ -426,7 +426,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
             sendData.TimeStamp = DateAndTime;
             // This message keeps Date, Time and TimeInMinutes as separate fields instead of the
             // usual "Tid:…min" form, so it reads differently from the other entries.
-            sendData.XpointMessage = $"Oplæring, CHR: {CHR}, Dato: {Date}, Time: {this.Time}, TimeInMinutes {TimeInMinutes}";
+            sendData.TorvivioMessage = $"Oplæring, CHR: {CHR}, Dato: {Date}, Time: {this.Time}, TimeInMinutes {TimeInMinutes}";
             sendData.Training = true;
 
             if (await SendBelnebexInfoByInfoType(sendData))
@@ -473,7 +473,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
             sendData.Rate = LowRate ? -1 : 1;
             sendData.Time = Convert.ToDouble(TimeInMinutes);
             sendData.TimeStamp = DateAndTime;
-            sendData.XpointMessage = $"Forgæves besøg, CHR:{CHR}, Tid:{TimeInMinutes}min ," + Remarks;
+            sendData.TorvivioMessage = $"Forgæves besøg, CHR:{CHR}, Tid:{TimeInMinutes}min ," + Remarks;
             sendData.Training = Training;
 
             if (await SendBelnebexInfoByInfoType(sendData))
@@ -535,7 +535,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"Diverse assistent, CHR:0, Tid:{TimeInMinutes}min ," + remarkStr
+                TorvivioMessage = $"Diverse assistent, CHR:0, Tid:{TimeInMinutes}min ," + remarkStr
             }))
             {
                 MasterBindingContext.SetMessage("Diverse assistent er sendt", true);
@@ -615,7 +615,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
             sendData.Rate = 1;
             sendData.Time = Convert.ToDouble(TimeInMinutes);
             sendData.TimeStamp = DateAndTime;
-            sendData.XpointMessage = $"Diverse rettelser på CHR, CHR:{CHR}, Tid:{TimeInMinutes}min ," + remarkStr;
+            sendData.TorvivioMessage = $"Diverse rettelser på CHR, CHR:{CHR}, Tid:{TimeInMinutes}min ," + remarkStr;
 
             if (await SendBelnebexInfoByInfoType(sendData))
             {
@@ -667,7 +667,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"Service, CHR:0, Tid:{TimeInMinutes}min ," + Remarks
+                TorvivioMessage = $"Service, CHR:0, Tid:{TimeInMinutes}min ," + Remarks
             }))
             {
                 MasterBindingContext.SetMessage("Service er sendt", true);
@@ -717,7 +717,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
             sendData.TimeStamp = DateAndTime;
             // Example: Km 12345, Liters 40, full tank, card X, place Y gives "Km:12345 Liter:40
             // FullTank: Ja Kort:X Sted:Y Bemærkning:".
-            sendData.XpointMessage = "Km:" + Km + " Liter:" + Liters + " FullTank: " + (FullTank ? "Ja" : "Nej") + " Kort:" + CardType + " Sted:" + Location + " Bemærkning:" + Remarks;
+            sendData.TorvivioMessage = "Km:" + Km + " Liter:" + Liters + " FullTank: " + (FullTank ? "Ja" : "Nej") + " Kort:" + CardType + " Sted:" + Location + " Bemærkning:" + Remarks;
 
             if (await SendBelnebexInfoByInfoType(sendData))
             {
@@ -761,7 +761,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"Vente tid / Stop, CHR:0, Tid:{TimeInMinutes}min ," + Remarks
+                TorvivioMessage = $"Vente tid / Stop, CHR:0, Tid:{TimeInMinutes}min ," + Remarks
             }))
             {
                 MasterBindingContext.SetMessage("Vente tid / Stop er sendt", true);
@@ -803,7 +803,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
             sendData.Rate = 1;
             sendData.Time = Convert.ToDouble(TimeInMinutes);
             sendData.TimeStamp = DateAndTime;
-            sendData.XpointMessage = $"Vask og rengøring/ventetid, CHR:{CHR}, Tid:{TimeInMinutes}min ," + Remarks;
+            sendData.TorvivioMessage = $"Vask og rengøring/ventetid, CHR:{CHR}, Tid:{TimeInMinutes}min ," + Remarks;
 
             if (await SendBelnebexInfoByInfoType(sendData))
             {

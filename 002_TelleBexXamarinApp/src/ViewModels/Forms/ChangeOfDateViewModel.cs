@@ -33,7 +33,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = "Ændring af dato, CHR:" + CHR + ", Tid:" + TimeInMinutes +"min",
+                TorvivioMessage = "Ændring af dato, CHR:" + CHR + ", Tid:" + TimeInMinutes +"min",
                 Training = Training,
             };
 

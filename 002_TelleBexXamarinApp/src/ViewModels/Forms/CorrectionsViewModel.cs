@@ -32,7 +32,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = "Rettelser, CHR:" + CHR + ", Tid:" + TimeInMinutes +"min ," + Remarks
+                TorvivioMessage = "Rettelser, CHR:" + CHR + ", Tid:" + TimeInMinutes +"min ," + Remarks
             };
 
             var succeded = await SendBelnebexInfoByInfoType(data);

@@ -29,7 +29,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = "Dataudtræk og indlæsning, CHR:" + CHR + ", Tid:" + TimeInMinutes +"min",
+                TorvivioMessage = "Dataudtræk og indlæsning, CHR:" + CHR + ", Tid:" + TimeInMinutes +"min",
                    
             };
 

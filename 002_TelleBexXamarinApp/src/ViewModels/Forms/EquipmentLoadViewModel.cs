@@ -31,7 +31,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = LowRate ? -1 : 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = "Udstyr afhentet, CHR:" + CHR + ", Tid:" + TimeInMinutes +"min",
+                TorvivioMessage = "Udstyr afhentet, CHR:" + CHR + ", Tid:" + TimeInMinutes +"min",
                 Training = Training,
             };
 

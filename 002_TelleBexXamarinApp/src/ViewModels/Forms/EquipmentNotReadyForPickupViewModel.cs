@@ -35,7 +35,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = "Udstyr ikke klar til afhentn., CHR:" + CHR + ", Tid:" + TimeInMinutes +"min ," + Remarks
+                TorvivioMessage = "Udstyr ikke klar til afhentn., CHR:" + CHR + ", Tid:" + TimeInMinutes +"min ," + Remarks
             };
 
             var succeded = await SendBelnebexInfoByInfoType(data);

@@ -39,7 +39,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = LowRate ? -1 : 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"Udstyr aflæsset, CHR:{CHR}, Tid:{TimeInMinutes}min",
+                TorvivioMessage = $"Udstyr aflæsset, CHR:{CHR}, Tid:{TimeInMinutes}min",
                 Training = Training
             };
             // The result message only reports success or failure; in both cases the user is taken

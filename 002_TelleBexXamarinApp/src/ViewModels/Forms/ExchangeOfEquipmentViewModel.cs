@@ -19,7 +19,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
         public RelayCommand SendCommand => new RelayCommand(async () =>
         {
             MasterBindingContext.IsLoading = true;
-            // Both Remarks and InternalRemark are sent, but only Remarks goes into XpointMessage.
+            // Both Remarks and InternalRemark are sent, but only Remarks goes into TorvivioMessage.
             var data = new SendData()
             {
                 UID = Guid.NewGuid().ToString(),
@@ -36,7 +36,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"Udveksling udstyr, CHR:{Assistant}, Tid:{TimeInMinutes}min ,{Remarks}",
+                TorvivioMessage = $"Udveksling udstyr, CHR:{Assistant}, Tid:{TimeInMinutes}min ,{Remarks}",
             };
             // The main list is opened whatever the result, so the entered data is dropped after a
             // failure.

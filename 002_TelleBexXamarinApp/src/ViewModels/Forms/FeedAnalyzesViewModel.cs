@@ -35,7 +35,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = LowRate ? -1 : 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"Foderanalyser (KMP), CHR:{CHR}, Tid:{TimeInMinutes}min",
+                TorvivioMessage = $"Foderanalyser (KMP), CHR:{CHR}, Tid:{TimeInMinutes}min",
                 Training = Training
             };
             // Success or failure only changes the message shown; the page always returns to the

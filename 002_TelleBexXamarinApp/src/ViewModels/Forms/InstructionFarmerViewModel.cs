@@ -20,7 +20,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
         public RelayCommand SendCommand => new RelayCommand(async () =>
         {
             MasterBindingContext.IsLoading = true;
-            // XpointMessage joins CHR, minutes and remarks, for example "…, CHR:123, Tid:30min
+            // TorvivioMessage joins CHR, minutes and remarks, for example "…, CHR:123, Tid:30min
             // ,text". With no remarks it ends in " ,".
             var data = new SendData()
             {
@@ -38,7 +38,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"Oplæring og vejledning af landmand, CHR:{CHR}, Tid:{TimeInMinutes}min ,{Remarks}",
+                TorvivioMessage = $"Oplæring og vejledning af landmand, CHR:{CHR}, Tid:{TimeInMinutes}min ,{Remarks}",
             };
             // The success text here has no "er sendt" suffix, unlike the other forms.
             if (await SendBelnebexInfoByInfoType(data))

@@ -38,7 +38,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"Instruk i prøveudt. og regist., CHR:{CHR}, Tid:{TimeInMinutes}min ,{Remarks}"
+                TorvivioMessage = $"Instruk i prøveudt. og regist., CHR:{CHR}, Tid:{TimeInMinutes}min ,{Remarks}"
             };
             // The form is left for the main list whatever the result.
             if (await SendBelnebexInfoByInfoType(data))

@@ -45,7 +45,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
         {
             
             MasterBindingContext.IsLoading = true;
-            // Read once so that Message and XpointMessage carry the same text.
+            // Read once so that Message and TorvivioMessage carry the same text.
             var remarks = GetRemarkString();
             var data = new SendData()
             {
@@ -62,7 +62,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"Vedligehold EMM /Robotkasser, CHR:0, Tid:{TimeInMinutes}min ,{remarks}",
+                TorvivioMessage = $"Vedligehold EMM /Robotkasser, CHR:0, Tid:{TimeInMinutes}min ,{remarks}",
             };
             if (await SendBelnebexInfoByInfoType(data))
             {

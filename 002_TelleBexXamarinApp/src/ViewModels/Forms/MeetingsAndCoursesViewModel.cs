@@ -15,7 +15,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
         public RelayCommand SendCommand => new RelayCommand(async () =>
         {
             MasterBindingContext.IsLoading = true;
-            // Remarks goes to both Message and XpointMessage; InternalRemark goes only to its own
+            // Remarks goes to both Message and TorvivioMessage; InternalRemark goes only to its own
             // field.
             var data = new SendData()
             {
@@ -33,7 +33,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"Møder og kurser, CHR:0, Tid:{TimeInMinutes}min ,{Remarks}",
+                TorvivioMessage = $"Møder og kurser, CHR:0, Tid:{TimeInMinutes}min ,{Remarks}",
             };
             // The main list is opened on both branches after the result message.
             if (await SendBelnebexInfoByInfoType(data))

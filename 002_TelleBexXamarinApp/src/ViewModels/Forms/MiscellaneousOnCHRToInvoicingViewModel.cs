@@ -33,7 +33,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"Diverse på CHR til fakturering, CHR:{CHR}, Tid:{TimeInMinutes}min ,{Remarks}"
+                TorvivioMessage = $"Diverse på CHR til fakturering, CHR:{CHR}, Tid:{TimeInMinutes}min ,{Remarks}"
             };
             // The result only picks the message; the page always returns to the main list.
             if (await SendBelnebexInfoByInfoType(data))

@@ -32,7 +32,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"Ej fakturerbar på CHR hjemme, CHR:{CHR}, Tid:{TimeInMinutes}min ,{Remarks}"
+                TorvivioMessage = $"Ej fakturerbar på CHR hjemme, CHR:{CHR}, Tid:{TimeInMinutes}min ,{Remarks}"
             };
             // The main list is opened whatever the send result.
             if (await SendBelnebexInfoByInfoType(data))

@@ -42,7 +42,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
                 Training = Training,
-                XpointMessage = $"Ej fakturerbar på CHR, CHR:{CHR}, Tid:{TimeInMinutes}min ,{Remarks}"
+                TorvivioMessage = $"Ej fakturerbar på CHR, CHR:{CHR}, Tid:{TimeInMinutes}min ,{Remarks}"
             };
             if (await SendBelnebexInfoByInfoType(data))
             {

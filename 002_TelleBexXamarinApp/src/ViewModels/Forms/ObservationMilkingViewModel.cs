@@ -15,7 +15,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
         public RelayCommand SendCommand => new RelayCommand(async () =>
         {
             MasterBindingContext.IsLoading = true;
-            // Function type "6Other". Remarks appears in both Message and XpointMessage.
+            // Function type "6Other". Remarks appears in both Message and TorvivioMessage.
             var data = new SendData()
             {
                 UID = Guid.NewGuid().ToString(),
@@ -32,7 +32,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"Observation malkning, CHR:{CHR}, Tid:{TimeInMinutes}min ,{Remarks}"
+                TorvivioMessage = $"Observation malkning, CHR:{CHR}, Tid:{TimeInMinutes}min ,{Remarks}"
             };
             // The page returns to the main list after either message.
             if (await SendBelnebexInfoByInfoType(data))

@@ -31,7 +31,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"Pakning og forsendelse(Eurofins), CHR:{CHR}, Tid:{TimeInMinutes}min"
+                TorvivioMessage = $"Pakning og forsendelse(Eurofins), CHR:{CHR}, Tid:{TimeInMinutes}min"
             };
             // The main list is opened whatever the result.
             if (await SendBelnebexInfoByInfoType(data))

@@ -14,7 +14,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
         public RelayCommand SendCommand => new RelayCommand(async () =>
         {
             MasterBindingContext.IsLoading = true;
-            // Function type "4WorkAtHome". XpointMessage has no remarks suffix, so it ends after
+            // Function type "4WorkAtHome". TorvivioMessage has no remarks suffix, so it ends after
             // "min".
             var data = new SendData()
             {
@@ -32,7 +32,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 1,
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
-                XpointMessage = $"Planlægning, CHR:{CHR}, Tid:{TimeInMinutes}min"
+                TorvivioMessage = $"Planlægning, CHR:{CHR}, Tid:{TimeInMinutes}min"
             };
             // Whatever the send result, the page returns to the main list.
             if (await SendBelnebexInfoByInfoType(data))

@@ -37,7 +37,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Rate = 0,
                 Time = TimeInMinutes != "" ? Convert.ToDouble(TimeInMinutes) : 0,
                 TimeStamp = DateAndTime,
-                XpointMessage = $"Privat besøg",
+                TorvivioMessage = $"Privat besøg",
                 IsWholeTrip = IsWholeTrip,
                 StatusId = ""
             };

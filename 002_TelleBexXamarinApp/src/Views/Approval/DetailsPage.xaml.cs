@@ -4,7 +4,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using TelleBex.XamarinApp.CustomControls;
 using TelleBex.XamarinApp.ViewModels.Forms;
-using TelleBex.XamarinApp.Extensions;
 using System.Threading.Tasks;
 using TelleBex.Base.Models;
 using TelleBex.XamarinApp.Models;
@@ -74,9 +73,9 @@ namespace TelleBex.XamarinApp.Views.Approval
             {
                 await currentPopup.FadeOutAndClose();
                 // Vis flydende knap igen når popup er lukket
-                if (Application.Current.MainPage is MasterPage master && master.CurrentPage == this)
+                if (Application.Current.MainPage is MasterPage shownMaster && shownMaster.CurrentPage == this)
                 {
-                    master.ShowMiniPopupButton();
+                    shownMaster.ShowMiniPopupButton();
                 }
                 currentPopup = null;
             };

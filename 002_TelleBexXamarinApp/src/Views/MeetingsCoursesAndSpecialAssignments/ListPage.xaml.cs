@@ -3,7 +3,6 @@ namespace TelleBex.XamarinApp.Views.MeetingsCoursesAndSpecialAssignments
     using Xamarin.Forms.Xaml;
     using TelleBex.XamarinApp.Models;
     using TelleBex.XamarinApp.CustomControls;
-    using TelleBex.XamarinApp.Constants;
     using TelleBex.XamarinApp.ViewModels.Forms;
 
     [XamlCompilation(XamlCompilationOptions.Compile)]

@@ -54,7 +54,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms.Visits
                         Rate = 1,
                         Time = Convert.ToDouble(TimeInMinutes),
                         TimeStamp = DateAndTime,
-                        XpointMessage = "Indsamling af DNA-test" + $", Tid:{TimeInMinutes} min.",
+                        TorvivioMessage = "Indsamling af DNA-test" + $", Tid:{TimeInMinutes} min.",
                     }))
                         MasterBindingContext.SetMessage("Indsamling af DNA-test er sendt", true);
                     else

@@ -1,7 +1,6 @@
 namespace TelleBex.XamarinApp.Views.MeetingsCoursesAndSpecialAssignments.BELNEBEXInstructionsEmployeeMiscellaneous
 {
     using Xamarin.Forms.Xaml;
-    using TelleBex.XamarinApp.Constants;
     using TelleBex.XamarinApp.ViewModels.Forms;
     using TelleBex.XamarinApp.ViewForms;
     using TelleBex.XamarinApp.CustomControls;

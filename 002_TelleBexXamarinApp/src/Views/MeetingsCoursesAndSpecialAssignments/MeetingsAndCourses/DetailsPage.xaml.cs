@@ -1,7 +1,6 @@
 namespace TelleBex.XamarinApp.Views.MeetingsCoursesAndSpecialAssignments.MeetingsAndCourses
 {
     using Xamarin.Forms.Xaml;
-    using TelleBex.XamarinApp.Constants;
     using TelleBex.XamarinApp.ViewModels.Forms;
     using TelleBex.XamarinApp.ViewForms;
     using TelleBex.XamarinApp.CustomControls;
@@ -10,7 +9,7 @@ namespace TelleBex.XamarinApp.Views.MeetingsCoursesAndSpecialAssignments.Meeting
     public partial class DetailsPage : CustomFormPage
     {
         /// <summary>
-        /// Form for registering meetings and courses for a customer.
+        /// Form for registering meetings and courses.
         /// </summary>
         public DetailsPage()
         {
@@ -20,9 +19,9 @@ namespace TelleBex.XamarinApp.Views.MeetingsCoursesAndSpecialAssignments.Meeting
 
             this.BindingContext = new MeetingsAndCoursesViewModel();
 
-            // The only page here that uses the customer form; Send stays disabled until IsValid is
-            // true.
-            this.Form = new CustomerAndTimeAndRemarksFormPartial();
+            // Plain time and remarks form, with no assistant or CHR entry; Send stays disabled until
+            // IsValid is true.
+            this.Form = new TimeAndRemarksFormPartial();
         }
     }
 }

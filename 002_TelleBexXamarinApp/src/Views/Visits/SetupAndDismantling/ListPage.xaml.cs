@@ -1,5 +1,4 @@
 using TelleBex.XamarinApp.CustomControls;
-using TelleBex.XamarinApp.Lib.Controllers;
 using TelleBex.XamarinApp.Models;
 using TelleBex.XamarinApp.ViewModels;
 using TelleBex.XamarinApp.ViewModels.Forms;

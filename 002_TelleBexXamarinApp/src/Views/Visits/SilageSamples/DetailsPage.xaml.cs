@@ -1,5 +1,4 @@
 using TelleBex.XamarinApp.CustomControls;
-using TelleBex.XamarinApp.ExtensionMethods;
 using TelleBex.XamarinApp.ViewForms;
 using TelleBex.XamarinApp.ViewModels.Forms;
 using Xamarin.Forms;

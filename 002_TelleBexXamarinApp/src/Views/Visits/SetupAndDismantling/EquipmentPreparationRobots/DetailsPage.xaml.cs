@@ -1,7 +1,4 @@
-using TelleBex.ModelsLib.DTO;
-using TelleBex.ModelsLib.Models;
 using TelleBex.XamarinApp.CustomControls;
-using TelleBex.XamarinApp.Lib.Controllers;
 using TelleBex.XamarinApp.Models;
 using TelleBex.XamarinApp.ViewForms;
 using TelleBex.XamarinApp.ViewModels;

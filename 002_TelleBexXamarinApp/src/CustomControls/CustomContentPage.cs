@@ -1,0 +1,6 @@
+namespace TelleBex.XamarinApp.CustomControls
+{
+    public class CustomContentPage : CustomBasePage
+    {
+    }
+}

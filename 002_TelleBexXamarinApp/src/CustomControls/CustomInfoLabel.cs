@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace TelleBex.XamarinApp.CustomControls
+{
+    public class CustomInfoLabel : Label
+    {
+    }
+}
