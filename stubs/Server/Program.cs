@@ -156,7 +156,8 @@ namespace TelleBex.Stubs.Server
                 if (body == null || vehicle == null)
                 {
                     Say(ctx, "vehicle=" + Prop(body, "vehicleId"), "refused: Ukendt køretøj", false);
-                    await WriteJson(ctx, new { d = "Ukendt køretøj" });
+                    // The app reads a refusal here from the status code alone.
+                    await WriteJson(ctx, new { d = "Ukendt køretøj" }, 400);
                     return;
                 }
 

@@ -31,6 +31,12 @@ namespace TelleBex.Tests
                     new KeyValueModel { Key = "VehicleId", Value = null },
                     new KeyValueModel { Key = "Days", Value = 3 });
                 var context = await http.GetContextAsync();
+                // A running app's status poll may come first.
+                while (!context.Request.RawUrl.StartsWith("/auth/vehicles"))
+                {
+                    context.Response.Close();
+                    context = await http.GetContextAsync();
+                }
                 Assert.Equal("/auth/vehicles?Username=anna+b&Days=3", context.Request.RawUrl);
                 context.Response.Close(System.Text.Encoding.UTF8.GetBytes("true"), false);
                 Assert.True(await request);

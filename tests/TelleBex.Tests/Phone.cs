@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
@@ -22,8 +23,16 @@ namespace TelleBex.Tests
     {
         private static WebApplication _server;
         private static MainActivity _activity;
+        private static StringWriter _printed = new StringWriter();
+
+        /// <summary>
+        /// What the launcher and the stand-ins printed since the app started: alerts, addresses.
+        /// </summary>
+        public static string Printed => _printed.ToString();
 
         public static StandInStore Server => ServerStandIn.StoreOf(_server);
+
+        public static StandInData ServerData => (StandInData)_server.Services.GetService(typeof(StandInData));
 
         public static MasterPage Master => (MasterPage)Application.Current.MainPage;
 
@@ -39,6 +48,8 @@ namespace TelleBex.Tests
             _server = ServerStandIn.Build(new[] { "--urls", "http://127.0.0.1:0" });
             await _server.StartAsync();
             Environment.SetEnvironmentVariable(ActivityLauncher.ServerSetting, _server.Urls.First() + "/");
+            _printed = new StringWriter();
+            Console.SetOut(TextWriter.Synchronized(_printed));
             return Start();
         }
 
@@ -78,10 +89,38 @@ namespace TelleBex.Tests
         }
 
         public static Task<T> WaitForShown<T>(Func<T, bool> match, string what) where T : Element
-            => WaitFor(() => Shown().OfType<T>().FirstOrDefault(match), what);
+            => WaitFor(() => Shown().OfType<T>().FirstOrDefault(e => IsVisible(e) && match(e)), what);
 
-        public static Task<T> WaitForPage<T>() where T : Page
-            => WaitFor(() => Master.CurrentPage as T, typeof(T).FullName);
+        /// <summary>
+        /// Whether the element and every element around it are visible.
+        /// </summary>
+        public static bool IsVisible(Element element)
+        {
+            for (var e = element; e != null; e = e.Parent)
+                if (e is VisualElement v && !v.IsVisible)
+                    return false;
+            return true;
+        }
+
+        public static async Task<T> WaitForPage<T>() where T : Page
+        {
+            var page = await WaitFor(() => Master.CurrentPage as T, typeof(T).FullName);
+            await SettleAsync();
+            return page;
+        }
+
+        /// <summary>
+        /// Waits until the master page's slide between two pages has ended.
+        /// </summary>
+        public static async Task SettleAsync()
+        {
+            var placeholders = new[] { "StackPlaceholder1", "StackPlaceholder2" }.Select(n => Master.FindByName<StackLayout>(n)).ToList();
+            for (var quiet = 0; quiet < 2; quiet++)
+            {
+                await WaitFor(() => !placeholders.Any(p => p.AnimationIsRunning("TranslateTo")), "the slide to end");
+                await Task.Delay(50);
+            }
+        }
 
         public static async Task Type(string placeholder, string text)
         {
@@ -91,7 +130,8 @@ namespace TelleBex.Tests
 
         public static async Task Press(string text)
         {
-            var button = await WaitForShown<Button>(b => b.Text == text && b.IsEnabled && b.IsVisible, "an enabled button " + text);
+            var button = await WaitFor(() => Shown().Concat(Master.Descendants()).OfType<Button>()
+                .FirstOrDefault(b => b.Text == text && b.IsEnabled && IsVisible(b)), "an enabled button " + text);
             await OnMain(() => button.SendClicked());
         }
 
@@ -100,10 +140,13 @@ namespace TelleBex.Tests
         /// </summary>
         public static async Task Choose(string name)
         {
-            var (list, item) = await WaitFor(() => Shown().OfType<ListView>()
-                .SelectMany(l => (l.ItemsSource ?? new object[0]).Cast<object>().Select(i => (list: l, item: i)))
-                .FirstOrDefault(p => NameOf(p.item) == name), "list item " + name);
-            await OnMain(() => list.SelectedItem = item);
+            var choice = await WaitFor(() => Shown().Concat(Master.Descendants()).OfType<ListView>().Where(IsVisible)
+                .SelectMany(l => (l.ItemsSource ?? new object[0]).Cast<object>().Select(i => Tuple.Create(l, i)))
+                .FirstOrDefault(p => NameOf(p.Item2) == name), "list item " + name);
+            await OnMain(() => choice.Item1.SelectedItem = choice.Item2);
+            // The list lets go of the item once the page it opens is in place.
+            await WaitFor(() => choice.Item1.SelectedItem == null, "the list to let go of " + name);
+            await SettleAsync();
         }
 
         private static string NameOf(object item)
@@ -117,6 +160,22 @@ namespace TelleBex.Tests
             }
         }
 
+        public static async Task ChooseInMenu(string name)
+        {
+            await OnMain(() => Shell.ToggleMenuPageView.Execute(null));
+            await Choose(name);
+        }
+
+        /// <summary>
+        /// Stores another vehicle on the signed-in user, through the app's own state.
+        /// </summary>
+        public static Task StoreVehicleAsync(string vehicleId) => OnMain(() =>
+        {
+            var user = Shell.User;
+            user.VehicleId = vehicleId;
+            Shell.SetState("user", user);
+        });
+
         public static async Task SignInAsync(string user, string password)
         {
             await WaitForPage<LoginPage>();
@@ -128,13 +187,14 @@ namespace TelleBex.Tests
         /// <summary>
         /// Signs in as anna, who has two vehicles, and chooses the first one.
         /// </summary>
-        public static async Task<RootListPage> StartOnFrontPageAsync()
+        public static async Task<MainActivity> StartOnFrontPageAsync()
         {
             await StartAsync();
             await SignInAsync("anna", "hemmelig1");
             await WaitForPage<VehiclesListPage>();
             await Choose("Varevogn BX 12 345");
-            return await WaitForPage<RootListPage>();
+            await WaitForPage<RootListPage>();
+            return _activity;
         }
 
         /// <summary>

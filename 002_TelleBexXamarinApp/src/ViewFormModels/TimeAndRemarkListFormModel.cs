@@ -51,6 +51,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
             {
                 _selectedRemark = value;
                 OnPropertyChanged(nameof(SelectedRemark));
+                OnPropertyChanged(nameof(ShowRemarks));
                 // Selecting or clearing a remark changes validity, so IsValid is raised.
                 OnPropertyChanged(nameof(IsValid));
             }

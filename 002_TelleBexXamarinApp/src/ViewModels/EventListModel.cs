@@ -231,7 +231,8 @@ namespace TelleBex.XamarinApp.ViewModels
                 if (!response.IsSuccessStatusCode)
                 {
                     Console.WriteLine("Fejl: Data blev ikke godkendt");
-                    MasterBindingContext.SetMessage("Fejl: Data blev ikke godkendt");
+                    MasterBindingContext.IsLoading = false;
+                    MasterBindingContext.SetMessage("Fejl: Data blev ikke godkendt", false);
                     return;
                 }
                 

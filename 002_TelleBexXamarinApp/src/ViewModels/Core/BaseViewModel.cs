@@ -21,7 +21,7 @@ namespace TelleBex.XamarinApp.ViewModels.Core
         }
         public MasterPage MasterPage => (MasterPage)Application.Current.MainPage;
 
-        public void ClearState(string key) => Preferences.Clear(key);
+        public void ClearState(string key) => Preferences.Remove(key);
 
         /// <summary>
         /// Values are stored as JSON strings, so GetState must read them back with a matching type.

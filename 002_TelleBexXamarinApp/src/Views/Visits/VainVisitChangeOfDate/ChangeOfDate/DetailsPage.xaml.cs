@@ -21,7 +21,7 @@ namespace TelleBex.XamarinApp.Views.Visits.VainVisitChangeOfDate.ChangeOfDate
             // The XAML send button binds IsEnabled to IsValid and Command to SendCommand, so this
             // view model must expose both.
             BindingContext = new ChangeOfDateViewModel();
-            Form = new CHRAndTimeAndLowRateFormPartial();
+            Form = new CHRAndTimeAndIllnessReplacerFormPartial();
         }
 
         #endregion
