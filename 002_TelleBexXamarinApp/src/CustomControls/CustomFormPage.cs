@@ -15,11 +15,8 @@ namespace TelleBex.XamarinApp.CustomControls
             get { return _form; }
             set
             {
-                var layout = (Layout<View>)Content;
-                if (_form != null)
-                    layout.Children.Remove(_form);
                 _form = value;
-                layout.Children.Insert(0, _form);
+                ((Layout<View>)Content).Children.Insert(0, _form);
             }
         }
     }
