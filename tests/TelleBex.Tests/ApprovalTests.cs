@@ -27,8 +27,7 @@ namespace TelleBex.Tests
             Assert.Contains(events.Events, e => e.LogDate == DateTime.Today.AddDays(-3));
 
             await Phone.Type("Angiv bemærkninger", "Alt ok");
-            await Phone.Press("Godkend Alle");
-            Assert.Equal("Data godkendt", await Phone.ToastAsync());
+            Assert.Equal("Data godkendt", (await Phone.PressForToastAsync("Godkend Alle")).Text);
             await Phone.WaitForPage<RootListPage>();
             var approval = Assert.Single(Phone.Server.Approvals);
             Assert.Equal(("1001", 3, "Alt ok"), (approval.VehicleId, approval.Days, approval.Remark));
@@ -42,10 +41,10 @@ namespace TelleBex.Tests
             await Phone.StartOnFrontPageAsync();
             await Phone.StoreVehicleAsync("9999");
             await Phone.Choose("Godkendt");
-            await Phone.Press("Godkend Alle");
+            var toast = await Phone.PressForToastAsync("Godkend Alle");
 
-            Assert.Equal("Fejl: Data blev ikke godkendt", await Phone.ToastAsync());
-            Assert.Equal(Color.FromHex("#bf1d1d"), await Phone.OnMain(() => Phone.Shell.MessageColor));
+            Assert.Equal("Fejl: Data blev ikke godkendt", toast.Text);
+            Assert.Equal(Color.FromHex("#bf1d1d"), toast.Color);
             Assert.False(await Phone.OnMain(() => Phone.Shell.IsLoading));
             Assert.Empty(Phone.Server.Approvals);
         }

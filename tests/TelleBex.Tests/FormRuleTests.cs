@@ -19,8 +19,7 @@ namespace TelleBex.Tests
             await Phone.OnMain(() => replacer.IsChecked = true);
             await Phone.Type("Angiv CHR", "12345");
             await Phone.Type("Angiv tid", "20");
-            await Phone.Press("Send");
-            await Phone.ToastAsync();
+            await Phone.PressForToastAsync("Send");
 
             Assert.True((bool)Assert.Single(Phone.Server.Registrations).Body["IllnessReplacement"]);
         }

@@ -95,9 +95,8 @@ namespace TelleBex.Tests
 
                 var stored = Phone.Server.Registrations.Count;
                 await FillAsync();
-                await Phone.Press("Send");
-                var toast = await Phone.ToastAsync();
-                Assert.True(await Phone.OnMain(() => Phone.Shell.MessageColor == Color.FromHex("#1dbf1d")), string.Join(" / ", path) + ": " + toast);
+                var (toast, color) = await Phone.PressForToastAsync("Send");
+                Assert.True(color == Color.FromHex("#1dbf1d"), string.Join(" / ", path) + ": " + toast);
                 var registration = Phone.Server.Registrations.Last();
                 Assert.Equal(stored + 1, Phone.Server.Registrations.Count);
                 Assert.False(string.IsNullOrEmpty((string)registration.Body["FunctionType"]), toast);
@@ -119,10 +118,10 @@ namespace TelleBex.Tests
             await Phone.Choose("Bil");
             await Phone.Choose("Service");
             await FillAsync();
-            await Phone.Press("Send");
+            var toast = await Phone.PressForToastAsync("Send");
 
-            Assert.StartsWith("Der skete en fejl", await Phone.ToastAsync());
-            Assert.Equal(Color.FromHex("#bf1d1d"), await Phone.OnMain(() => Phone.Shell.MessageColor));
+            Assert.StartsWith("Der skete en fejl", toast.Text);
+            Assert.Equal(Color.FromHex("#bf1d1d"), toast.Color);
             Assert.Empty(Phone.Server.Registrations);
         }
 

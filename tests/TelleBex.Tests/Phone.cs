@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -198,9 +199,32 @@ namespace TelleBex.Tests
         }
 
         /// <summary>
-        /// The toast the master page shows, once it shows one.
+        /// Presses the button and gives the first toast the master page raises after it, with its
+        /// colour. Recorded from the change event, so a toast that an older delay clears at once
+        /// is not missed.
         /// </summary>
-        public static Task<string> ToastAsync() => WaitFor(() => Shell.MessageIsVisible ? Shell.Message : null, "a toast");
+        public static async Task<(string Text, Color Color)> PressForToastAsync(string button)
+        {
+            var shell = await OnMain(() => Shell);
+            var toast = new TaskCompletionSource<(string, Color)>(TaskCreationOptions.RunContinuationsAsynchronously);
+            PropertyChangedEventHandler record = (sender, e) =>
+            {
+                if (e.PropertyName == "Message" && !string.IsNullOrEmpty(shell.Message))
+                    toast.TrySetResult((shell.Message, shell.MessageColor));
+            };
+            await OnMain(() => shell.PropertyChanged += record);
+            try
+            {
+                await Press(button);
+                if (await Task.WhenAny(toast.Task, Task.Delay(TimeSpan.FromSeconds(15))) != toast.Task)
+                    throw new Xunit.Sdk.XunitException("Timed out waiting for a toast after " + button);
+                return await toast.Task;
+            }
+            finally
+            {
+                await OnMain(() => shell.PropertyChanged -= record);
+            }
+        }
 
         /// <summary>
         /// The text of every label shown, spans joined.

@@ -29,8 +29,7 @@ namespace TelleBex.Tests
             await Phone.OnMain(() => datePicker.Date = yesterday);
             await Phone.Type("Angiv CHR", "12345");
             await Phone.Type("Angiv tid", "30");
-            await Phone.Press("Send");
-            Assert.Equal("Udstyr afhentet er sendt", await Phone.ToastAsync());
+            Assert.Equal("Udstyr afhentet er sendt", (await Phone.PressForToastAsync("Send")).Text);
 
             var stored = Assert.Single(Phone.Server.Registrations);
             Assert.Equal(("2Pickup", "12345", yesterday), (stored.FunctionType, stored.Chr, stored.Date));
