@@ -197,7 +197,7 @@ namespace TelleBex.Stubs.Server
                     e.Type,
                     Distance = (int)Math.Round(e.Distance),
                     e.GpsType,
-                    LogDate = Iso(e.At.Date),
+                    LogDate = Iso(e.At),
                     Time = e.At.ToString("HH:mm", _inv),
                     e.SubType,
                     Remarks = e.Remark,

@@ -55,7 +55,9 @@ namespace TelleBex.Tests
             var activity = await Phone.StartOnFrontPageAsync();
             await Phone.Choose("Godkendt");
             await Phone.WaitForShown<Button>(b => b.Text == "Luk", "the popup");
-            Assert.Contains("CHR: 23456", await Phone.TextsAsync());
+            // Each row's time follows its CHR: anna stopped at CHR 23456 at 10:45 yesterday.
+            var texts = await Phone.TextsAsync();
+            Assert.Contains(("CHR: 23456", "Tid: 10:45"), texts.Zip(texts.Skip(1)));
 
             await Phone.Press("Luk");
             await Phone.WaitFor(() => Phone.Master.Navigation.ModalStack.Count == 0, "the popup to close");
