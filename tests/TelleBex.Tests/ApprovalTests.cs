@@ -36,7 +36,7 @@ namespace TelleBex.Tests
         }
 
         [Fact]
-        public async Task ARefusedApprovalShowsTheErrorAndStopsTheSpinner()
+        public async Task ARefusedOrFailedApprovalShowsTheErrorAndStopsTheSpinner()
         {
             await Phone.StartOnFrontPageAsync();
             await Phone.StoreVehicleAsync("9999");
@@ -47,6 +47,11 @@ namespace TelleBex.Tests
             Assert.Equal(Color.FromHex("#bf1d1d"), toast.Color);
             Assert.False(await Phone.OnMain(() => Phone.Shell.IsLoading));
             Assert.Empty(Phone.Server.Approvals);
+
+            // With the server gone the request fails outright, and the spinner stops all the same.
+            await Phone.StopServerAsync();
+            Assert.StartsWith("Error: ", (await Phone.PressForToastAsync("Godkend Alle")).Text);
+            Assert.False(await Phone.OnMain(() => Phone.Shell.IsLoading));
         }
 
         [Fact]

@@ -7,13 +7,14 @@ namespace TelleBex.Tests
 {
     public class FormRuleTests
     {
-        [Fact]
-        public async Task ChangeOfDateSendsTheIllnessReplacerItShows()
+        [Theory]
+        [InlineData("Besøg", "Forgæves besøg / Ændring af dato", "Ændring af dato")]
+        [InlineData("Arbejder hjemme", "Telefonvejlening, Instruktion i prøveudtagning og registrering", "Telefonvejledning og instruktion")]
+        public async Task AFormSendsTheIllnessReplacerItShows(params string[] path)
         {
             await Phone.StartOnFrontPageAsync();
-            await Phone.Choose("Besøg");
-            await Phone.Choose("Forgæves besøg / Ændring af dato");
-            await Phone.Choose("Ændring af dato");
+            foreach (var name in path)
+                await Phone.Choose(name);
             // The first check box is "Sygdomsafløsning?".
             var replacer = await Phone.WaitForShown<CheckBox>(c => true, "the illness replacer");
             await Phone.OnMain(() => replacer.IsChecked = true);

@@ -78,6 +78,7 @@ namespace TelleBex.Tests
             await Phone.StartOnFrontPageAsync();
             var pending = new Queue<string[]>((await ItemNamesAsync()).Where(n => n != "Godkendt").Select(n => new[] { n }));
             var sent = new List<string>();
+            var infoTypes = new Dictionary<string, int>();
             while (pending.Count > 0)
             {
                 var path = pending.Dequeue();
@@ -94,6 +95,11 @@ namespace TelleBex.Tests
                 }
 
                 var stored = Phone.Server.Registrations.Count;
+                // A lone minus sign is no number yet: every number field rejects it.
+                var numbers = await Phone.OnMain(() => Phone.Shown().OfType<Entry>()
+                    .Where(f => Phone.IsVisible(f) && f.IsEnabled && NumberFields.Contains(f.Placeholder)).ToList());
+                foreach (var field in numbers)
+                    Assert.Equal("", await Phone.OnMain(() => { field.Text = "-"; return field.Text; }));
                 await FillAsync();
                 var (toast, color) = await Phone.PressForToastAsync("Send");
                 Assert.True(color == Color.FromHex("#1dbf1d"), string.Join(" / ", path) + ": " + toast);
@@ -104,9 +110,12 @@ namespace TelleBex.Tests
                 await Phone.WaitForPage<RootListPage>();
                 await Phone.OnMain(() => Phone.Shell.RemoveMessage.Execute(null));
                 sent.Add(string.Join(" / ", path));
+                infoTypes[path.Last()] = (int)Phone.Server.Logs.Last().Body["InfoType"];
             }
 
             Assert.Equal(38, sent.Count);
+            // Equipment unloaded and equipment picked up are registered alike.
+            Assert.Equal(infoTypes["Udstyr afhentet"], infoTypes["Udstyr aflæsset"]);
         }
 
         [Fact]
@@ -144,6 +153,8 @@ namespace TelleBex.Tests
             var info = await Phone.WaitForShown<CustomInfoLabel>(l => !string.IsNullOrEmpty(l.Text), "the CHR's info");
             Assert.StartsWith("Hansens Gård", await Phone.OnMain(() => info.Text));
         }
+
+        private static readonly string[] NumberFields = { "Angiv tid", "Angiv antal", "Angiv liter", "Angiv km" };
 
         private static Task<List<string>> ItemNamesAsync() => Phone.OnMain(() =>
             Phone.Shown().OfType<ListView>().SelectMany(l => l.ItemsSource.Cast<ListItemModel>()).Select(i => i.Name).ToList());

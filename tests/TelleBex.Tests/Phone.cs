@@ -54,6 +54,8 @@ namespace TelleBex.Tests
             return Start();
         }
 
+        public static Task StopServerAsync() => _server.StopAsync();
+
         public static MainActivity Start() => _activity = (MainActivity)ActivityLauncher.Start(typeof(MainActivity).Assembly);
 
         public static Task BackAsync() => OnMain(() => _activity.OnBackPressed());

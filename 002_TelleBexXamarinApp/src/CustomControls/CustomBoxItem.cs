@@ -102,7 +102,7 @@ namespace TelleBex.XamarinApp.CustomControls
 
         static void ColorPropertyChanged(BindableObject bindable, object oldValue, object newValue)
 		{
-            ((CustomBoxItem)bindable).lblColor.BackgroundColor = Xamarin.Forms.Color.FromHex(newValue.ToString());
+            ((CustomBoxItem)bindable).lblColor.BackgroundColor = Xamarin.Forms.Color.FromHex(newValue == null ? "" : newValue.ToString());
         }
 
         static void ColorSizePropertyChanged(BindableObject bindable, object oldValue, object newValue)

@@ -93,7 +93,8 @@ namespace TelleBex.XamarinApp.ViewFormModels
         {
             if (!string.IsNullOrEmpty(id))
             {
-                Info = await GetCHRorAssistentInfo(id);
+                var info = await GetCHRorAssistentInfo(id);
+                if (id == _assistant) Info = info;
             }
         }
 

@@ -74,7 +74,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 OnPropertyChanged(nameof(IsValid));
 
                 // Starts the info lookup without awaiting it, so the setter returns straight away
-                // and Info is filled in later. Several quick edits can start overlapping lookups.
+                // and Info is filled in later. Of overlapping lookups only the current id's reply is kept.
                 getInfo(_assistant);
             }
         }
@@ -87,7 +87,8 @@ namespace TelleBex.XamarinApp.ViewFormModels
         {
             if (!string.IsNullOrEmpty(id))
             {
-                Info = await GetCHRorAssistentInfo(id);
+                var info = await GetCHRorAssistentInfo(id);
+                if (id == _assistant) Info = info;
             }
         }
         public string Info
@@ -132,10 +133,9 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 else
                 {
                     // The text is parsed with the current culture and then truncated toward zero,
-                    // so "12.9" becomes 12 and "-0.5" becomes 0. Text that is not a number makes
-                    // Convert throw.
-                    var scannedNumber = Convert.ToDouble(value);
-                    _timeInMinutes = (int)scannedNumber;
+                    // so "12.9" becomes 12 and "-0.5" becomes 0. Text that is not a number clears
+                    // the value.
+                    _timeInMinutes = double.TryParse(value, out var scannedNumber) ? (int)scannedNumber : (int?)null;
                 }
                 OnPropertyChanged(nameof(TimeInMinutes));
                 OnPropertyChanged(nameof(IsValid));

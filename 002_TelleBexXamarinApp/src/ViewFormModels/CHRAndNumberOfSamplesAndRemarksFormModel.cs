@@ -43,10 +43,8 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 else
                 {
                     // Parsed with the current culture and then truncated, so "3.7" gives 3.
-                    // Non-numeric text makes Convert throw before any change notification is
-                    // raised.
-                    var scannedNumber = Convert.ToDouble(value);
-                    _numberOfSamples = (int)scannedNumber;
+                    // Non-numeric text clears the count.
+                    _numberOfSamples = double.TryParse(value, out var scannedNumber) ? (int)scannedNumber : (int?)null;
                 }
                 OnPropertyChanged(nameof(NumberOfSamples));
                 OnPropertyChanged(nameof(IsValid));

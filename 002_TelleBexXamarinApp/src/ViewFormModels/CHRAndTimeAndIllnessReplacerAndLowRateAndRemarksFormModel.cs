@@ -46,8 +46,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 {
                     // Truncating cast after a culture-dependent parse, so "45.5" is stored as 45
                     // and shown back as "45".
-                    var scannedNumber = Convert.ToDouble(value);
-                    _timeInMinutes = (int)scannedNumber;
+                    _timeInMinutes = double.TryParse(value, out var scannedNumber) ? (int)scannedNumber : (int?)null;
                 }
                 OnPropertyChanged(nameof(TimeInMinutes));
                 OnPropertyChanged(nameof(IsValid));

@@ -43,8 +43,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 {
                     // Parsed as a double in the current culture and then cast, which drops the
                     // fraction: "30.9" becomes 30.
-                    var scannedNumber = Convert.ToDouble(value);
-                    _timeInMinutes = (int)scannedNumber;
+                    _timeInMinutes = double.TryParse(value, out var scannedNumber) ? (int)scannedNumber : (int?)null;
                 }
                 OnPropertyChanged(nameof(TimeInMinutes));
                 OnPropertyChanged(nameof(IsValid));

@@ -80,7 +80,8 @@ namespace TelleBex.XamarinApp.ViewFormModels
         {
             if(!string.IsNullOrEmpty(id))
             {
-                Info = await GetCHRorAssistentInfo(id);
+                var info = await GetCHRorAssistentInfo(id);
+                if (id == _chr) Info = info;
             }
         }
         public string Info {
@@ -116,9 +117,8 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 else
                 {
                     // Parsed with the current culture and truncated, so "15.6" gives 15.
-                    // Non-numeric text makes Convert throw.
-                    var scannedNumber = Convert.ToDouble(value);
-                    _timeInMinutes = (int)scannedNumber;
+                    // Non-numeric text clears the time.
+                    _timeInMinutes = double.TryParse(value, out var scannedNumber) ? (int)scannedNumber : (int?)null;
                 }
                 OnPropertyChanged(nameof(TimeInMinutes));
                 OnPropertyChanged(nameof(IsValid));

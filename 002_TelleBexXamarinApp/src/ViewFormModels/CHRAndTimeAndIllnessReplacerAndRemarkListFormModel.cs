@@ -111,7 +111,8 @@ namespace TelleBex.XamarinApp.ViewFormModels
         {
             if (!string.IsNullOrEmpty(id))
             {
-                Info = await GetCHRorAssistentInfo(id);
+                var info = await GetCHRorAssistentInfo(id);
+                if (id == _chr) Info = info;
             }
         }
         public string Info
@@ -150,9 +151,8 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 else
                 {
                     // Current-culture parse then truncation, so "12.4" gives 12. Non-numeric text
-                    // throws.
-                    var scannedNumber = Convert.ToDouble(value);
-                    _timeInMinutes = (int)scannedNumber;
+                    // clears it.
+                    _timeInMinutes = double.TryParse(value, out var scannedNumber) ? (int)scannedNumber : (int?)null;
                 }
                 OnPropertyChanged(nameof(TimeInMinutes));
                 OnPropertyChanged(nameof(IsValid));
@@ -192,11 +192,11 @@ namespace TelleBex.XamarinApp.ViewFormModels
         /// <summary>
         /// It is complete only if CHR and time are entered, a remark is selected and its Value
         /// renders as non-empty text, and free-text remarks are filled when ShowRemarks is true.
-        /// The method is virtual so that subclasses can change the rule. If Value is null, ToString
-        /// throws here.
+        /// The method is virtual so that subclasses can change the rule. A null Value counts as no
+        /// choice.
         /// </summary>
         public virtual bool IsValid => 
             !string.IsNullOrEmpty(CHR) && !string.IsNullOrEmpty(TimeInMinutes) 
-            && !(SelectedRemark == null || string.IsNullOrEmpty(SelectedRemark.Value.ToString()) || (ShowRemarks && string.IsNullOrEmpty(Remarks)));
+            && !(SelectedRemark == null || string.IsNullOrEmpty(SelectedRemark.Value?.ToString()) || (ShowRemarks && string.IsNullOrEmpty(Remarks)));
     }
 }

@@ -80,7 +80,8 @@ namespace TelleBex.XamarinApp.ViewFormModels
         {
             if(!string.IsNullOrEmpty(id))
             {
-                Info = await GetCHRorAssistentInfo(id);
+                var info = await GetCHRorAssistentInfo(id);
+                if (id == _chr) Info = info;
             }
         }
         public string Info {
@@ -117,8 +118,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 {
                     // Parsed as a double in the current culture and then cast down, so "90.99" is
                     // stored as 90.
-                    var scannedNumber = Convert.ToDouble(value);
-                    _timeInMinutes = (int)scannedNumber;
+                    _timeInMinutes = double.TryParse(value, out var scannedNumber) ? (int)scannedNumber : (int?)null;
                 }
                 OnPropertyChanged(nameof(TimeInMinutes));
                 OnPropertyChanged(nameof(IsValid));

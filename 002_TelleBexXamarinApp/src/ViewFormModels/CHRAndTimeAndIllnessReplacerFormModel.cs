@@ -40,9 +40,8 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 else
                 {
                     // Current-culture parse followed by truncation: "7.8" becomes 7. Text that
-                    // does not parse throws.
-                    var scannedNumber = Convert.ToDouble(value);
-                    _timeInMinutes = (int)scannedNumber;
+                    // does not parse clears it.
+                    _timeInMinutes = double.TryParse(value, out var scannedNumber) ? (int)scannedNumber : (int?)null;
                 }
                 OnPropertyChanged(nameof(TimeInMinutes));
                 OnPropertyChanged(nameof(IsValid));

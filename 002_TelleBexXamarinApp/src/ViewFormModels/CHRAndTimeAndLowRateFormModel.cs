@@ -41,8 +41,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 {
                     // Parsed in the current culture and cast to int, which drops the fraction, so
                     // "25.5" gives 25.
-                    var scannedNumber = Convert.ToDouble(value);
-                    _timeInMinutes = (int)scannedNumber;
+                    _timeInMinutes = double.TryParse(value, out var scannedNumber) ? (int)scannedNumber : (int?)null;
                 }
                 OnPropertyChanged(nameof(TimeInMinutes));
                 OnPropertyChanged(nameof(IsValid));

@@ -85,7 +85,8 @@ namespace TelleBex.XamarinApp.ViewFormModels
         {
             if(!string.IsNullOrEmpty(id))
             {
-                Info = await GetCHRorAssistentInfo(id);
+                var info = await GetCHRorAssistentInfo(id);
+                if (id == _chr) Info = info;
             }
         }
         public string Info {
@@ -123,9 +124,8 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 else
                 {
                     // A culture-dependent parse followed by truncation: "20.75" gives 20.
-                    // Non-numeric text throws from Convert.
-                    var scannedNumber = Convert.ToDouble(value);
-                    _timeInMinutes = (int)scannedNumber;
+                    // Non-numeric text clears the time.
+                    _timeInMinutes = double.TryParse(value, out var scannedNumber) ? (int)scannedNumber : (int?)null;
                 }
                 OnPropertyChanged(nameof(TimeInMinutes));
                 OnPropertyChanged(nameof(IsValid));

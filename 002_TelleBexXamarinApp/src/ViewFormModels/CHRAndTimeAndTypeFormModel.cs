@@ -78,7 +78,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 OnPropertyChanged(nameof(IsValid));
 
                 // Fire-and-forget lookup: the setter returns before Info is filled, and a slow
-                // earlier lookup can finish after a later one and overwrite its Info.
+                // earlier lookup that finishes after a later one is dropped.
                 getInfo(_chr); 
             }
         }
@@ -88,7 +88,8 @@ namespace TelleBex.XamarinApp.ViewFormModels
             // An empty or null id skips the lookup and leaves the previous Info in place.
             if (!string.IsNullOrEmpty(id))
             {
-                Info = await GetCHRorAssistentInfo(id);
+                var info = await GetCHRorAssistentInfo(id);
+                if (id == _chr) Info = info;
             }
         }
 
@@ -124,7 +125,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
             set
             {
                 if (string.IsNullOrEmpty(value)) _timeInMinutes = null;
-                else _timeInMinutes = (int)double.Parse(value);
+                else _timeInMinutes = double.TryParse(value, out var number) ? (int)number : (int?)null;
                 OnPropertyChanged(nameof(TimeInMinutes));
                 OnPropertyChanged(nameof(IsValid));
             }

@@ -106,7 +106,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
             set
             {
                 if (string.IsNullOrEmpty(value)) _liters = null;
-                else _liters = (int)double.Parse(value);
+                else _liters = double.TryParse(value, out var number) ? (int)number : (int?)null;
                 OnPropertyChanged(nameof(Liters));
                 OnPropertyChanged(nameof(IsValid));
             }
@@ -123,7 +123,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
             set
             {
                 if (string.IsNullOrEmpty(value)) _km = null;
-                else _km = (int)double.Parse(value);
+                else _km = double.TryParse(value, out var number) ? (int)number : (int?)null;
                 OnPropertyChanged(nameof(Km));
                 OnPropertyChanged(nameof(IsValid));
             }

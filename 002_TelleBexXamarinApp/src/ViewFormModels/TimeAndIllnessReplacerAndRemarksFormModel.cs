@@ -71,7 +71,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
             set
             {
                 if (string.IsNullOrEmpty(value)) _timeInMinutes = null;
-                else _timeInMinutes = (int)double.Parse(value);
+                else _timeInMinutes = double.TryParse(value, out var number) ? (int)number : (int?)null;
                 OnPropertyChanged(nameof(TimeInMinutes));
                 OnPropertyChanged(nameof(IsValid));
             }

@@ -122,7 +122,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
             set
             {
                 if (string.IsNullOrEmpty(value)) _timeInMinutes = null;
-                else _timeInMinutes = (int)double.Parse(value);
+                else _timeInMinutes = double.TryParse(value, out var number) ? (int)number : (int?)null;
                 OnPropertyChanged(nameof(TimeInMinutes));
                 OnPropertyChanged(nameof(IsValid));
             }
@@ -154,8 +154,8 @@ namespace TelleBex.XamarinApp.ViewFormModels
         }
 
         /// <summary>
-        /// A selected remark with a null Value throws in ToString rather than counting as invalid.
+        /// A selected remark with a null Value counts as no choice.
         /// </summary>
-        public bool IsValid => !string.IsNullOrEmpty(TimeInMinutes) && (SelectedRemark != null && !string.IsNullOrEmpty(SelectedRemark.Value.ToString()));
+        public bool IsValid => !string.IsNullOrEmpty(TimeInMinutes) && (SelectedRemark != null && !string.IsNullOrEmpty(SelectedRemark.Value?.ToString()));
     }
 }

@@ -248,6 +248,7 @@ namespace TelleBex.XamarinApp.ViewModels
             }
             catch (Exception ex)
             {
+                MasterBindingContext.IsLoading = false;
                 MasterBindingContext.SetMessage($"Error: {ex.Message}");
             }
         }

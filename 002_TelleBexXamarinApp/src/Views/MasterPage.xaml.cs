@@ -132,6 +132,9 @@ namespace TelleBex.XamarinApp.Views
             {
                 currentPlaceHolder.IsVisible = false;
                 SetNewContent(nextPlaceHolder, contentPage);
+                // An earlier slide left this placeholder hidden and moved aside.
+                nextPlaceHolder.TranslationX = 0;
+                nextPlaceHolder.IsVisible = true;
             }
 
             // Swaps the roles only after the new content is in place, so currentPlaceHolder now

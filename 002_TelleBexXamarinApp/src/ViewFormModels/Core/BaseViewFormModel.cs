@@ -102,11 +102,6 @@ namespace TelleBex.XamarinApp.ViewFormModels.Core
                 {
                     new KeyValueModel
                     {
-                        Key = "UID",
-                        Value = user.Name,
-                    },
-                    new KeyValueModel
-                    {
                         Key = "username",
                         Value = user.Name,
                     },

@@ -72,7 +72,8 @@ namespace TelleBex.XamarinApp.ViewFormModels.Core
 
         public async Task GetInfo(string id){
             if(!string.IsNullOrEmpty(id)){
-                Info = await GetCHRorAssistentInfo(id);
+                var info = await GetCHRorAssistentInfo(id);
+                if (id == _chr) Info = info;
             }
         }
 }

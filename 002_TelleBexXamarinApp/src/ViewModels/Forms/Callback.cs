@@ -370,7 +370,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
             sendData.CHR = CHR;
             sendData.FuelVolumen = 0;
             sendData.FullTank = false;
-            sendData.IllnessReplacement = false;
+            sendData.IllnessReplacement = IllnessReplacer;
             sendData.InfoType = TelleBex.Base.Models.InfoTypes.BELNEBEXInfo;
             sendData.Message = "";
             sendData.NumberOfSamples = 0;

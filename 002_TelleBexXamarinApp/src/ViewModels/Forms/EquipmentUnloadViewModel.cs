@@ -33,7 +33,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 FuelVolumen = 0,
                 FullTank = false,
                 IllnessReplacement = IllnessReplacer,
-                InfoType = InfoTypes.BELNEBEXDayInfo,
+                InfoType = InfoTypes.Auto,
                 Message = "",
                 NumberOfSamples = 0,
                 Rate = LowRate ? -1 : 1,

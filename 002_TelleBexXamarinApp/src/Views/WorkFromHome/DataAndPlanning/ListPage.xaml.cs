@@ -19,6 +19,13 @@ namespace TelleBex.XamarinApp.Views.WorkFromHome.DataAndPlanning
             BindingContext = new[]
             {
                 new ListItemModel {
+                    Id = "DAT",
+                    Name = "Dataudtræk og indlæsning",
+                    Description = "Registrer tid på dataudtræk og indlæsning",
+                    Color = "#d35943",
+                    GoTo = () => new TelleBex.XamarinApp.Views.WorkFromHome.DataAndPlanning.DataExtractionAndLoading.DetailsPage()
+                },
+                new ListItemModel {
                     // The list's XAML binds ItemsSource to this array and each box's Id, Header,
                     // Color and Description to these fields.
                     Id = "PLA",
