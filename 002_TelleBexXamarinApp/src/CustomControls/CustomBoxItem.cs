@@ -14,7 +14,7 @@ namespace TelleBex.XamarinApp.CustomControls
          public static readonly BindableProperty IdProperty =
             BindableProperty.Create("IdProperty", typeof(string), typeof(CustomBoxItem), "", BindingMode.TwoWay, propertyChanged: IdPropertyChanged);
         public static readonly BindableProperty ColorProperty =
-            BindableProperty.Create("IdProperty", typeof(string), typeof(CustomBoxItem), "", BindingMode.TwoWay, propertyChanged: ColorPropertyChanged);
+            BindableProperty.Create("Color", typeof(string), typeof(CustomBoxItem), "", BindingMode.TwoWay, propertyChanged: ColorPropertyChanged);
         public static readonly BindableProperty ColorSizeProperty =
              BindableProperty.Create("ColorSizeProperty", typeof(string), typeof(CustomBoxItem), "", BindingMode.TwoWay, propertyChanged: ColorSizePropertyChanged);
         public static readonly BindableProperty HeaderProperty =

@@ -79,7 +79,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 OnPropertyChanged(nameof(IsValid));
 
                 // Not awaited: the setter returns before the lookup finishes and Info is set
-                // later. An empty or null id leaves the previous Info in place.
+                // later. An empty or null id clears Info.
                 getInfo(_assistant);
             }
         }
@@ -96,6 +96,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 var info = await GetCHRorAssistentInfo(id);
                 if (id == _assistant) Info = info;
             }
+            else Info = "";
         }
 
 

@@ -81,7 +81,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
 
         private string _info = "";
         /// <summary>
-        /// An empty or null id does nothing, so Info keeps whatever an earlier lookup returned.
+        /// An empty or null id clears Info.
         /// </summary>
         private async Task getInfo(string id)
         {
@@ -90,6 +90,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 var info = await GetCHRorAssistentInfo(id);
                 if (id == _assistant) Info = info;
             }
+            else Info = "";
         }
         public string Info
         {

@@ -69,8 +69,8 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 OnPropertyChanged(nameof(CHR));
                 OnPropertyChanged(nameof(IsValid));
 
-                // The lookup is started without awaiting it. Info updates asynchronously, and only
-                // for a non-empty CHR.
+                // The lookup is started without awaiting it. Info updates asynchronously; an empty
+                // CHR clears it.
                 getInfo(_chr);
             }
         }
@@ -83,6 +83,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 var info = await GetCHRorAssistentInfo(id);
                 if (id == _chr) Info = info;
             }
+            else Info = "";
         }
         public string Info {
             get => _info;

@@ -101,7 +101,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 OnPropertyChanged(nameof(IsValid));
 
                 // Starts an unawaited lookup, and Info is filled in when it completes. Empty CHR
-                // skips the lookup.
+                // skips the lookup and clears Info.
                 getInfo(_chr);
             }
         }
@@ -114,6 +114,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 var info = await GetCHRorAssistentInfo(id);
                 if (id == _chr) Info = info;
             }
+            else Info = "";
         }
         public string Info
         {

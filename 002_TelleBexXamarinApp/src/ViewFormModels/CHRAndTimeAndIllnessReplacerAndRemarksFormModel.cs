@@ -74,7 +74,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
 
         private string _info = "";
         /// <summary>
-        /// A null or empty id skips the lookup and leaves the previous Info in place.
+        /// A null or empty id skips the lookup and clears Info.
         /// </summary>
         private async Task getInfo(string id)
         {
@@ -83,6 +83,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 var info = await GetCHRorAssistentInfo(id);
                 if (id == _chr) Info = info;
             }
+            else Info = "";
         }
         public string Info {
             get => _info;

@@ -78,8 +78,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
 
         private string _info = "";
         /// <summary>
-        /// Does nothing for a null or empty id, so clearing CHR leaves the previous Info and
-        /// ShowInfo as they were.
+        /// A null or empty id clears Info, so clearing CHR hides the previous Info.
         /// </summary>
         private async Task getInfo(string id)
         {
@@ -88,6 +87,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 var info = await GetCHRorAssistentInfo(id);
                 if (id == _chr) Info = info;
             }
+            else Info = "";
         }
         public string Info {
             get => _info;

@@ -85,12 +85,13 @@ namespace TelleBex.XamarinApp.ViewFormModels
 
         private async System.Threading.Tasks.Task getInfo(string id)
         {
-            // An empty or null id skips the lookup and leaves the previous Info in place.
+            // An empty or null id skips the lookup and clears Info.
             if (!string.IsNullOrEmpty(id))
             {
                 var info = await GetCHRorAssistentInfo(id);
                 if (id == _chr) Info = info;
             }
+            else Info = "";
         }
 
         private string _info = "";

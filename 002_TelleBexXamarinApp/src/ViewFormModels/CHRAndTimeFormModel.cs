@@ -19,7 +19,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
             {
                 // The error shows only after the user has edited the minutes, so an untouched form
                 // opens without an error.
-                if (_hasEditedTime && ShowTimeInMinutes && _timeInMinutes < 1)
+                if (_hasEditedTime && ShowTimeInMinutes && (_timeInMinutes ?? 0) < 1)
                 {
                     return true;
                 }
@@ -114,6 +114,8 @@ namespace TelleBex.XamarinApp.ViewFormModels
                     OnPropertyChanged(nameof(IsWholeTrip));
                     OnPropertyChanged(nameof(ShowTimeInMinutes));
                     OnPropertyChanged(nameof(IsValid));
+                    OnPropertyChanged(nameof(ShowTimeError));
+                    OnPropertyChanged(nameof(TimeErrorText));
                 }
 
             }

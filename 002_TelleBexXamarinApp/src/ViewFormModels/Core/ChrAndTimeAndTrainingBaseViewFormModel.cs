@@ -75,6 +75,7 @@ namespace TelleBex.XamarinApp.ViewFormModels.Core
                 var info = await GetCHRorAssistentInfo(id);
                 if (id == _chr) Info = info;
             }
+            else Info = "";
         }
 }
 }

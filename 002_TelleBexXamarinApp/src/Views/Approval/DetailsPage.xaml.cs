@@ -15,8 +15,8 @@ namespace TelleBex.XamarinApp.Views.Approval
     public partial class DetailsPage : CustomFormPage
     {
         /// <summary>
-        /// Non-null only while a popup is on the modal stack. The close handler and the hardware
-        /// back path both set it back to null after the fade-out.
+        /// Non-null only while a popup is open. The close handler and the hardware back path both
+        /// set it back to null as the fade-out starts.
         /// </summary>
         private MainPopupPage currentPopup;
 
@@ -71,13 +71,16 @@ namespace TelleBex.XamarinApp.Views.Approval
             // Otherwise it stays hidden.
             currentPopup.OnCloseClicked = async () =>
             {
-                await currentPopup.FadeOutAndClose();
+                // Taken at once, so a second press while the popup fades closes nothing more.
+                var popup = currentPopup;
+                currentPopup = null;
+                if (popup == null) return;
+                await popup.FadeOutAndClose();
                 // Vis flydende knap igen når popup er lukket
                 if (Application.Current.MainPage is MasterPage shownMaster && shownMaster.CurrentPage == this)
                 {
                     shownMaster.ShowMiniPopupButton();
                 }
-                currentPopup = null;
             };
             
             // Skjul flydende knap når popup vises
@@ -114,15 +117,16 @@ namespace TelleBex.XamarinApp.Views.Approval
             // Without an open popup, back behaves as the base page decides.
             if (currentPopup != null)
             {
+                var popup = currentPopup;
+                currentPopup = null;
                 Device.BeginInvokeOnMainThread(async () =>
                 {
-                    await currentPopup.FadeOutAndClose();
+                    await popup.FadeOutAndClose();
                     // Vis flydende knap igen når popup er lukket med hardware back
                     if (Application.Current.MainPage is MasterPage master && master.CurrentPage == this)
                     {
                         master.ShowMiniPopupButton();
                     }
-                    currentPopup = null;
                 });
                 return true;
             }

@@ -42,7 +42,7 @@ namespace TelleBex.XamarinApp.Views.Other
                     GoTo = () => new NotBillableOnCHR.DetailsPage()
                 },
                 new ListItemModel {
-                    Id = "EJF",
+                    Id = "UDV",
                     Name = "Udveksling af udstyr + afprøvning",
                     Description = "Udveksling af udstyr eller årlig afprøvning af udstyr",
                     Color = "#b4cd53",
