@@ -21,7 +21,7 @@ namespace TelleBex.XamarinApp.Helpers
         {
             if (!string.IsNullOrWhiteSpace(args.NewTextValue) && !args.NewTextValue.All(char.IsDigit))
             {
-                ((Entry)sender).Text = args.NewTextValue.Remove(args.NewTextValue.Length - 1);
+                ((Entry)sender).Text = new string(args.NewTextValue.Where(char.IsDigit).ToArray());
             }
         }
     }
