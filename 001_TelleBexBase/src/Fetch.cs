@@ -41,9 +41,9 @@ namespace TelleBex.Base
 
                 // The date is sent as yyyy-MM-dd, so any time of day is dropped; for example 2:30
                 // PM on that day gives only the date.
-                var test = string.Format("{0}?deviceTrackingId={1}&date={2:yyyy-MM-dd}", url, deviceTrackingId, date);
+                var requestUri = string.Format("{0}?deviceTrackingId={1}&date={2:yyyy-MM-dd}", url, deviceTrackingId, date);
 
-                return JsonConvert.DeserializeObject<List<string>>(await (await httpClient.GetAsync(test)).Content.ReadAsStringAsync());
+                return JsonConvert.DeserializeObject<List<string>>(await (await httpClient.GetAsync(requestUri)).Content.ReadAsStringAsync());
             }
             catch (Exception)
             {
