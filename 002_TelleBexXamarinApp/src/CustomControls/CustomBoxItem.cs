@@ -12,11 +12,11 @@ namespace TelleBex.XamarinApp.CustomControls
         public string Description { get; set; }
 
          public static readonly BindableProperty IdProperty =
-            BindableProperty.Create("IdProperty", typeof(string), typeof(CustomBoxItem), "", BindingMode.TwoWay, propertyChanged: IdPropertyChanged);
+            BindableProperty.Create("Id", typeof(string), typeof(CustomBoxItem), "", BindingMode.TwoWay, propertyChanged: IdPropertyChanged);
         public static readonly BindableProperty ColorProperty =
             BindableProperty.Create("Color", typeof(string), typeof(CustomBoxItem), "", BindingMode.TwoWay, propertyChanged: ColorPropertyChanged);
         public static readonly BindableProperty ColorSizeProperty =
-             BindableProperty.Create("ColorSizeProperty", typeof(string), typeof(CustomBoxItem), "", BindingMode.TwoWay, propertyChanged: ColorSizePropertyChanged);
+             BindableProperty.Create("ColorSize", typeof(string), typeof(CustomBoxItem), "", BindingMode.TwoWay, propertyChanged: ColorSizePropertyChanged);
         public static readonly BindableProperty HeaderProperty =
             BindableProperty.Create("Header", typeof(string), typeof(CustomBoxItem), "", BindingMode.TwoWay, propertyChanged: HeaderPropertyChanged);
         public static readonly BindableProperty DescriptionProperty =

@@ -77,10 +77,10 @@ namespace TelleBex.XamarinApp.Views
             await Application.Current.MainPage.Navigation.PopModalAsync(false); // Pop insted of hide
             if(master != null)
             {
-                var previewPage = master.HistoryPreviousPage();
-                if(previewPage != null)
+                var previousPage = master.HistoryPreviousPage();
+                if(previousPage != null)
                 {
-                    master.GoBackTo(previewPage);
+                    master.GoBackTo(previousPage);
                 }
             }
             // Returning true marks the back press as handled after closing the popup and going to

@@ -40,9 +40,9 @@ namespace TelleBex.XamarinApp.Views
         {
             // Fire-and-forget: the returned task is not awaited, so an exception inside the check
             // is not observed here.
-            OnAlertYesNoClicked();
+            CheckManagerDataConflicts();
         }
-        private async Task OnAlertYesNoClicked()
+        private async Task CheckManagerDataConflicts()
         {
             // Assumes a "user" state exists on the master view model; a null result fails at the
             // VehicleId access.

@@ -296,7 +296,7 @@ namespace TelleBex.XamarinApp.Views.Approval
             };
             closeButton.Margin = new Thickness(15);
 
-            var btnFrame = new Frame
+            var headerFrame = new Frame
             {
                 CornerRadius = 0,
                 BackgroundColor = Color.FromHex("#357B64"),
@@ -330,7 +330,7 @@ namespace TelleBex.XamarinApp.Views.Approval
                 }
             };
 
-            popupContentGrid.Children.Add(btnFrame, 0, 0);
+            popupContentGrid.Children.Add(headerFrame, 0, 0);
             popupContentGrid.Children.Add(contentFrame, 0, 1);
             popupContentGrid.Children.Add(closeButton, 0, 2);
 
