@@ -83,8 +83,7 @@ namespace TelleBex.XamarinApp.ViewFormModels
                 {
                     // Unlike the other forms this uses int.TryParse: "12.5" or any non-integer
                     // becomes null instead of throwing or truncating.
-                    bool success = int.TryParse(value, out int val);
-                    if (success)
+                    if (int.TryParse(value, out int val))
                         _timeInMinutes = val;
                     else
                         _timeInMinutes = null;

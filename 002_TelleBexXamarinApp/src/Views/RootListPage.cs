@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using TelleBex.Base;
 using TelleBex.XamarinApp.Models;
-using TelleBex.XamarinApp.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -46,7 +45,7 @@ namespace TelleBex.XamarinApp.Views
         {
             // Assumes a "user" state exists on the master view model; a null result fails at the
             // VehicleId access.
-            UserDataModel userData = ((MasterViewModel)MasterPage.BindingContext).GetState<UserDataModel>("user", null);
+            UserDataModel userData = MasterBindingContext.GetState<UserDataModel>("user", null);
             if (userData.VehicleId != null)
             {
                 // Checks the day before today for the current vehicle only.

@@ -469,8 +469,7 @@ namespace TelleBex.XamarinApp.ViewFormModels.Core
                 });
                 if (res.IsSuccessStatusCode)
                 {
-                    var result = await res.Content.ReadAsStringAsync();
-                    return result;
+                    return await res.Content.ReadAsStringAsync();
                 }
                 return "ERROR";
             }

@@ -39,9 +39,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 TorvivioMessage = Title + ",  CHR:" + CHR + ", Tid:" + TimeInMinutes +"min ," + Remarks
             };
 
-            var succeded = await SendBelnebexInfoByInfoType(data);
-
-            if (succeded)  MasterBindingContext.SetMessage(Title+" er sendt"); 
+            if (await SendBelnebexInfoByInfoType(data))  MasterBindingContext.SetMessage(Title+" er sendt"); 
             else  MasterBindingContext.SetMessage("Der skete en fejl i forbindelse med afsendelse af "+Title, false);
             MasterBindingContext.IsLoading = false;
 

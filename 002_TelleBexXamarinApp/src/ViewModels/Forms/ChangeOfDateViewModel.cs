@@ -37,8 +37,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Training = Training,
             };
 
-            var succeded = await SendBelnebexInfoByInfoType(data);
-            if (succeded)  MasterBindingContext.SetMessage("Ændring af dato er sendt");
+            if (await SendBelnebexInfoByInfoType(data))  MasterBindingContext.SetMessage("Ændring af dato er sendt");
             else MasterBindingContext.SetMessage("Der skete en fejl i forbindelse med afsendelse af Ændring af dato", false);
             MasterBindingContext.IsLoading = false;
 

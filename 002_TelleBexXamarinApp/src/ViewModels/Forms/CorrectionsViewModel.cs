@@ -35,8 +35,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 TorvivioMessage = "Rettelser, CHR:" + CHR + ", Tid:" + TimeInMinutes +"min ," + Remarks
             };
 
-            var succeded = await SendBelnebexInfoByInfoType(data);
-            if (succeded)  MasterBindingContext.SetMessage("Rettelser er sendt");
+            if (await SendBelnebexInfoByInfoType(data))  MasterBindingContext.SetMessage("Rettelser er sendt");
             else  MasterBindingContext.SetMessage("Der skete en fejl i forbindelse med afsendelse af Rettelser", false);
             MasterBindingContext.IsLoading = false;
 

@@ -35,8 +35,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
 
             // The loading flag is cleared only after the send finishes; if the send throws, it
             // stays set.
-            var succeded = await SendBelnebexInfoByInfoType(data);
-            if (succeded)  MasterBindingContext.SetMessage("Dataudtræk og indlæsning er sendt");
+            if (await SendBelnebexInfoByInfoType(data))  MasterBindingContext.SetMessage("Dataudtræk og indlæsning er sendt");
             else MasterBindingContext.SetMessage("Der skete en fejl i forbindelse med afsendelse af Dataudtræk og indlæsning", false);
             MasterBindingContext.IsLoading = false;
 

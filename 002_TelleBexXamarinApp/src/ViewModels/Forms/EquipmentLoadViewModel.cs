@@ -35,8 +35,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Training = Training,
             };
 
-            var succeded = await SendBelnebexInfoByInfoType(data);
-            if (succeded)  MasterBindingContext.SetMessage("Udstyr afhentet er sendt");
+            if (await SendBelnebexInfoByInfoType(data))  MasterBindingContext.SetMessage("Udstyr afhentet er sendt");
             else  MasterBindingContext.SetMessage("Der skete en fejl i forbindelse med afsendelse af udstyr afhentet", false);
 
             MasterBindingContext.IsLoading = false;

@@ -38,8 +38,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 TorvivioMessage = "Udstyr ikke klar til afhentn., CHR:" + CHR + ", Tid:" + TimeInMinutes +"min ," + Remarks
             };
 
-            var succeded = await SendBelnebexInfoByInfoType(data);
-            if (succeded)  MasterBindingContext.SetMessage("Udstyr ikke klar til afhentn. er sendt");
+            if (await SendBelnebexInfoByInfoType(data))  MasterBindingContext.SetMessage("Udstyr ikke klar til afhentn. er sendt");
             else MasterBindingContext.SetMessage("Der skete en fejl i forbindelse med afsendelse af Udstyr ikke klar til afhentn.", false);
             MasterBindingContext.IsLoading = false;
 

@@ -35,8 +35,7 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Training = Training,
             };
 
-            var succeded = await SendBelnebexInfoByInfoType(data);
-            if (succeded)  MasterBindingContext.SetMessage("Klargøring  af udstyr (robotter) er sendt");
+            if (await SendBelnebexInfoByInfoType(data))  MasterBindingContext.SetMessage("Klargøring  af udstyr (robotter) er sendt");
             else MasterBindingContext.SetMessage("Der skete en fejl i forbindelse med afsendelse af Klargøring  af udstyr (robotter)", false);
             MasterBindingContext.IsLoading = false;
 

@@ -42,15 +42,15 @@ namespace TelleBex.XamarinApp.ViewModels.Forms
                 Time = Convert.ToDouble(TimeInMinutes),
                 TimeStamp = DateAndTime,
                 Training = Training,
-                TorvivioMessage = $"Ej fakturerbar på CHR, CHR:{CHR}, Tid:{TimeInMinutes}min ,{Remarks}"
+                TorvivioMessage = $"{Title}, CHR:{CHR}, Tid:{TimeInMinutes}min ,{Remarks}"
             };
             if (await SendBelnebexInfoByInfoType(data))
             {
-                MasterBindingContext.SetMessage($"Ej fakturerbar på CHR er sendt", true);
+                MasterBindingContext.SetMessage($"{Title} er sendt", true);
             }
             else
             {
-                MasterBindingContext.SetMessage($"Der skete en fejl i forbindelse med afsendelse af Ej fakturerbar på CHR", false);
+                MasterBindingContext.SetMessage($"Der skete en fejl i forbindelse med afsendelse af {Title}", false);
             }
             MasterBindingContext.IsLoading = false;
             MasterPage.GoTo(new RootListPage(), true);
